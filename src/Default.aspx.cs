@@ -254,3 +254,93 @@ public sealed class SaveEventArgs : EventArgs
         }
     }
 }
+
+namespace Microsoft.Tools.ETools.eScrumWeb
+{
+    using System.Collections.Generic;
+    using Microsoft.Tools.ETools.EScrum;
+
+    /// <summary>
+    /// Start page: the top menu, the items saved in this session in a paged grid, and the item form.
+    /// </summary>
+    public partial class _Default : System.Web.UI.Page
+    {
+        /// <summary>
+        /// The items saved in this session.
+        /// </summary>
+        private List<SaveEventArgs> SavedItems
+        {
+            get
+            {
+                List<SaveEventArgs> items = (List<SaveEventArgs>)Session["Items"];
+                if (items == null)
+                {
+                    items = new List<SaveEventArgs>();
+                    Session["Items"] = items;
+                }
+                return items;
+            }
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            TopMenu1.SelectMenuOption("Default");
+            pgrTop.ControlToDataBoundControl = grdItems;
+
+            pbiDetail.StatusCollection = new List<string>(new string[] { "Not Started", "In Progress", "Done" });
+            pbiDetail.PriorityCollection = new List<string>(new string[] { "1", "2", "3" });
+            List<User> owners = new List<User>();
+            owners.Add(NewUser("ann", "Ann Smith"));
+            owners.Add(NewUser("bob", "Bob Jones"));
+            pbiDetail.OwnerCollection = owners;
+            pbiDetail.CategoryCollection = new List<string>(new string[] { "Bug", "Feature" });
+            pbiDetail.DefaultCategory = "Feature";
+
+            // Each DataBind adds another "Unassigned", so the form is bound on the first request
+            // only and keeps its lists in view state.
+            if (!IsPostBack)
+            {
+                pbiDetail.DataBind();
+                pbiDetail.Reset();
+                BindItems();
+            }
+        }
+
+        protected void Pager_PageIndexChanged(object sender, PageIndexChangedEventArgs e)
+        {
+            pgrTop.CurrentPageIndex = e.NewPageIndex;
+            BindItems();
+        }
+
+        protected void Pager_PageSizeChanged(object sender, PageSizeChangedEventArgs e)
+        {
+            pgrTop.PageSize = e.NewPageSize;
+            BindItems();
+        }
+
+        protected void pbiDetail_SaveClick(object sender, SaveEventArgs e)
+        {
+            SavedItems.Add(e);
+            BindItems();
+            pbiDetail.Reset();
+        }
+
+        /// <summary>
+        /// Binds the saved items to the grid through the top pager and brings the bottom pager in step.
+        /// </summary>
+        private void BindItems()
+        {
+            pgrTop.DataSource = SavedItems;
+            pgrTop.DataBind();
+            pgrTop.Sync(pgrBottom);
+        }
+
+        private static User NewUser(string alias, string fullName)
+        {
+            User user = new User();
+            user.Alias = alias;
+            user.FullName = fullName;
+            return user;
+        }
+    }
+}

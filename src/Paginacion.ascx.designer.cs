@@ -32,3 +32,8 @@ public enum PagerButtons {
     /// </summary>
     NumericNextPreviousFirstLast = 30,
 }
+
+public partial class Pager
+{
+    protected global::System.Web.UI.WebControls.Panel pnlPager;
+}

@@ -627,6 +627,9 @@ public partial class Pager : UserControl, IPostBackEventHandler
 
     protected override void OnPreRender(EventArgs e)
     {
+        // The links and the size list call __doPostBack, so the page must render that script.
+        Page.ClientScript.GetPostBackEventReference(this, string.Empty);
+
         // The pager table is rebuilt on every render and added to pnlPager, so paging links always
         // show the state after this request's events.
         System.Web.UI.WebControls.Table tbl = new System.Web.UI.WebControls.Table();
