@@ -830,7 +830,7 @@ public partial class Pager : UserControl, IPostBackEventHandler
             // RaisePostBackEvent.
             string dropdown = string.Format(DropDownListFormat, DropdownCssClass, UniqueID, option);
             lbl.Text = PageSizeSettingName + dropdown;
-            lbl.Attributes.Add(HtmlTextWriterAttribute.Class.ToString(), CurrentPageIndexCssClass);
+            lbl.Attributes.Add(HtmlTextWriterAttribute.Class.ToString(), PageSizeGroupCssClass);
 
             cell.Controls.Add(lbl);
         }
