@@ -30,7 +30,7 @@ public partial class Pager : UserControl, IPostBackEventHandler
     /// </summary>
     private const string LinkButtonFormat = "<a class='{0}' href=\"javascript:__doPostBack('{1}','{2}')\">{3}</a>";
     /// <summary>
-    /// PagerIndex Item Padding-left property default value
+    /// PagerIndex Item Padding-right property default value
     /// </summary>
     private const string defaultPageIndexPaddingRight = "3px";
 
@@ -762,9 +762,8 @@ public partial class Pager : UserControl, IPostBackEventHandler
         }
         else
         {
-            string message = "There must is one valid object between ControlToDataBoundControl and ControlToRepeater.";
             // Thrown when neither ControlToDataBoundControl nor ControlToRepeater is set.
-            throw new ArgumentNullException(@message);
+            throw new ArgumentNullException("There must is one valid object between ControlToDataBoundControl and ControlToRepeater.");
         }
     }
 
@@ -825,15 +824,13 @@ public partial class Pager : UserControl, IPostBackEventHandler
             option += string.Format(OptionFormat, o, PageSizeSettingPrefix+o, selected);
         }
 
-        {
-            // Posts back to this control's UniqueID with the option value, which ASP.NET routes to
-            // RaisePostBackEvent.
-            string dropdown = string.Format(DropDownListFormat, DropdownCssClass, UniqueID, option);
-            lbl.Text = PageSizeSettingName + dropdown;
-            lbl.Attributes.Add(HtmlTextWriterAttribute.Class.ToString(), PageSizeGroupCssClass);
+        // Posts back to this control's UniqueID with the option value, which ASP.NET routes to
+        // RaisePostBackEvent.
+        string dropdown = string.Format(DropDownListFormat, DropdownCssClass, UniqueID, option);
+        lbl.Text = PageSizeSettingName + dropdown;
+        lbl.Attributes.Add(HtmlTextWriterAttribute.Class.ToString(), PageSizeGroupCssClass);
 
-            cell.Controls.Add(lbl);
-        }
+        cell.Controls.Add(lbl);
     }
 
     private void WritePageIndex(TableCell cell)
@@ -850,8 +847,7 @@ public partial class Pager : UserControl, IPostBackEventHandler
 
         if (Convert.ToInt32(Mode) % 5 == 0)
         {
-            int[] p = GetCurrentPageIndexArray();
-            foreach (int i in p)
+            foreach (int i in GetCurrentPageIndexArray())
             {
                 WritePageIndex(lbl, i);
             }
@@ -942,7 +938,7 @@ public partial class Pager : UserControl, IPostBackEventHandler
     private int GetPageIndexGroupID(int pageIndexID, int pageButtonCount)
     {
         // Groups count from 1. For example, page 5 with 5 buttons gives 1, and page 6 gives 2.
-        return (int)Math.Ceiling(((double)pageIndexID / (double)pageButtonCount));
+        return (int)Math.Ceiling((double)pageIndexID / pageButtonCount);
     }
     #endregion
 
