@@ -144,7 +144,7 @@ public partial class ProductBacklogItemDetail : System.Web.UI.UserControl
         {
             // An empty hidden ID marks an item not yet saved; Reset clears it, so a reset control
             // always reports IsNew as true.
-            return (this.txtID.Value == string.Empty ? true : false);
+            return this.txtID.Value == string.Empty;
         }
     }
 
